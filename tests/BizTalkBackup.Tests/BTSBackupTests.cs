@@ -1,0 +1,125 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+using ZalsaVel.Utilities;
+
+namespace BizTalkBackup.Tests
+{
+    // Starts the built BTSBackup.exe under Mono, as a user does, in a temporary working directory,
+    // with the registry store and the sample group of stubs/.
+    public class BTSBackupTests : IDisposable
+    {
+        static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
+        static readonly string stubs = FindStubs();
+        readonly string work = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "btsbackup-" + Guid.NewGuid())).FullName;
+
+        static string FindStubs()
+        {
+            string dir = bin;
+            while (!Directory.Exists(Path.Combine(dir, "stubs")))
+                dir = Path.GetDirectoryName(dir);
+            return Path.Combine(dir, "stubs");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(work, true);
+        }
+
+        string Run(params string[] args)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "BTSBackup.exe") + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = work
+            };
+            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(stubs, "registry");
+            info.EnvironmentVariables["BIZTALK_STUB_DIR"] = Path.Combine(stubs, "data");
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
+                return output;
+            }
+        }
+
+        // An install dir in the working directory holding the given files
+        string InstallDir(params string[] files)
+        {
+            string dir = Path.Combine(work, "BizTalk");
+            foreach (string file in files)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, file)));
+                File.WriteAllText(Path.Combine(dir, file), file);
+            }
+            return dir;
+        }
+
+        string[] Names(string dir)
+        {
+            return Directory.GetFiles(Path.Combine(work, dir)).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+        }
+
+        static string Attributes(XElement element)
+        {
+            return string.Join("|", element.Attributes().Select(a => a.Value));
+        }
+
+        [Fact]
+        public void HelpPrintsUsage()
+        {
+            Assert.StartsWith("Usage: BTSBackup.exe [-config:path]", Run());
+            Assert.StartsWith("Usage: BTSBackup.exe [-config:path]", Run("/h"));
+        }
+
+        [Fact]
+        public void CompCopiesCustomComponentsOnly()
+        {
+            string dir = InstallDir("Messaging Components/Custom.Adapter.dll", "Messaging Components/Microsoft.BizTalk.Adapter.dll",
+                                    "Pipeline Components/Custom.Pipeline.dll", "Pipeline Components/Microsoft.BizTalk.Pipeline.dll");
+            Run("-comp:comp", "-btsdir:" + dir);
+            Assert.Equal(new[] { "Custom.Adapter.dll" }, Names("comp/Messaging Components"));
+            Assert.Equal(new[] { "Custom.Pipeline.dll" }, Names("comp/Pipeline Components"));
+        }
+
+        [Fact]
+        public void TrackCopiesFilesWithTrackingEndings()
+        {
+            string dir = InstallDir("Tracking/Profile.XML", "Tracking/View.btt", "Tracking/web.config", "Tracking/Report.xlsx", "Tracking/notes.txt");
+            Run("-track:track", "-btsdir:" + dir);
+            Assert.Equal(new[] { "Profile.XML", "View.btt", "web.config" }, Names("track"));
+        }
+
+        [Fact]
+        public void LogWritesEveryLineAndMacroBecomesToday()
+        {
+            string dir = InstallDir("Tracking/Profile.xml");
+            string output = Run("-track:track/{yyyy-MM-dd}", "-log", "-btsdir:" + dir);
+            Assert.Equal(new[] { "Profile.xml" }, Names("track/" + DateTime.Now.ToString("yyyy-MM-dd")));
+            string log = File.ReadAllText(Path.Combine(work, "BTSBackup.log"));
+            string[] lines = output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(lines.Length, log.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Length);
+            foreach (string line in lines)
+                Assert.Contains(":" + line.TrimEnd('\r') + "\r\n", log);
+        }
+
+        [Fact]
+        public void CommandLineRules()
+        {
+            string[] args = { "-LOG", "/Comp:First", "-comp:second", "-track:t" };
+            // First matching argument wins, switches match in any case, the value keeps its case
+            Assert.Equal("First", CommandLineUtils.GetCommand(args, "", "-comp:", "/comp:"));
+            Assert.Equal("t", CommandLineUtils.GetCommand(args, "", "/track:", "-track:"));
+            Assert.Equal("none", CommandLineUtils.GetCommand(args, "none", "-apps:", "/apps:"));
+            // IsCommand: a whole argument, any case; also as one comma-separated list
+            Assert.True(CommandLineUtils.IsCommand(args, "-log", "/log"));
+            Assert.True(CommandLineUtils.IsCommand(args, "/x,-log"));
+            Assert.False(CommandLineUtils.IsCommand(args, "-comp"));
+        }
+    }
+}
