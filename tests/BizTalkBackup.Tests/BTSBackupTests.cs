@@ -109,6 +109,35 @@ namespace BizTalkBackup.Tests
         }
 
         [Fact]
+        public void EnvConfigDescribesHostsInstancesAndAdapters()
+        {
+            Run("-envconfig:env");
+            XElement root = XDocument.Load(Path.Combine(work, "env/BtsAdminConfiguration.xml")).Root;
+            Assert.Equal(new[] { "BizTalkServerApplication|BizTalk Application Users|True|True|False|1|False",
+                                 "BizTalkServerIsolatedHost|BizTalk Isolated Host Users|False|False|True|2|True" },
+                         root.Element("Hosts").Elements("Host").Select(Attributes));
+            Assert.Equal(new[] { @"BTSSRV01|BizTalkServerApplication|CORP\svc-bts||true|False|4",
+                                 @"BTSSRV02|BizTalkServerApplication|CORP\svc-bts||true|True|1",
+                                 @"BTSSRV01|BizTalkServerIsolatedHost|CORP\svc-btsiso||true|False|8" },
+                         root.Element("HostInstances").Elements("HostInstance").Select(Attributes));
+            Assert.Equal(new[] { "FILE|{5E49E3A6-B4FC-4077-B44C-22F34A242FDB}|FILE adapter ReceiveHandler:BizTalkServerApplication SendHandler:BizTalkServerApplication",
+                                 "SMTP|{9A7B0162-2CD5-4F61-B7EB-C40A3442A5F8}|SMTP adapter SendHandler:BizTalkServerIsolatedHost" },
+                         root.Element("Adapters").Elements("Adapter").Select(a => Attributes(a) + string.Concat(a.Elements().Select(h => " " + h.Name + ":" + Attributes(h)))));
+        }
+
+        [Fact]
+        public void ConfigCopiesServiceConfigsOfEachServerShare()
+        {
+            string share = Path.Combine(work, @"\\BTSSRV01\c$\Program Files\Microsoft BizTalk Server 2010");
+            Directory.CreateDirectory(share);
+            foreach (string file in new[] { "BTSNTSvc.exe.config", "BTSNTSvc64.exe.config", "BizTalkMgmtDbConfigurationBackup.xml", "BTSNTSvc.exe", "readme.txt" })
+                File.WriteAllText(Path.Combine(share, file), file);
+            string output = Run("-config:config");
+            Assert.Equal(new[] { "BTSSRV01BTSNTSvc.exe.config", "BTSSRV01BTSNTSvc64.exe.config", "BTSSRV01BizTalkMgmtDbConfigurationBackup.xml" }, Names("config"));
+            Assert.Contains("Backing up config files from BTSSRV02", output);
+        }
+
+        [Fact]
         public void CommandLineRules()
         {
             string[] args = { "-LOG", "/Comp:First", "-comp:second", "-track:t" };
