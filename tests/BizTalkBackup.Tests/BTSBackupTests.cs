@@ -137,6 +137,37 @@ namespace BizTalkBackup.Tests
             Assert.Contains("Backing up config files from BTSSRV02", output);
         }
 
+        string InstallBTSTask()
+        {
+            string dir = InstallDir();
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(bin, "BTSTask.exe"), Path.Combine(dir, "BTSTask.exe"));
+            return dir;
+        }
+
+        [Fact]
+        public void AppsExportsPackageOfEachUserApplication()
+        {
+            Run("-apps:apps", "-btsdir:" + InstallBTSTask());
+            Assert.Equal(new[] { "Invoice Processing.msi", "Orders.msi" }, Names("apps"));
+            Assert.Contains("Application: Orders", File.ReadAllText(Path.Combine(work, "apps/Orders.msi")));
+        }
+
+        [Fact]
+        public void BindExportsBindingsOfEachUserApplication()
+        {
+            Run("-bind:bind", "-btsdir:" + InstallBTSTask());
+            Assert.Equal(new[] { "Invoice Processing.BindingInfo.xml", "Orders.BindingInfo.xml" }, Names("bind"));
+            Assert.Equal("Orders", XDocument.Load(Path.Combine(work, "bind/Orders.BindingInfo.xml")).Root.Attribute("ApplicationName").Value);
+        }
+
+        [Fact]
+        public void AppsAndBindWithoutBTSTaskExportNothing()
+        {
+            Assert.Contains("Could not locate BTSTask.exe!", Run("-apps:apps", "-bind:bind"));
+            Assert.False(Directory.Exists(Path.Combine(work, "apps")) || Directory.Exists(Path.Combine(work, "bind")));
+        }
+
         [Fact]
         public void CommandLineRules()
         {
