@@ -51,7 +51,7 @@ namespace BizTalkBackup.Tests
         // An install dir in the working directory holding the given files
         string InstallDir(params string[] files)
         {
-            string dir = Path.Combine(work, "BizTalk");
+            string dir = Directory.CreateDirectory(Path.Combine(work, "BizTalk")).FullName;
             foreach (string file in files)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, file)));
@@ -140,7 +140,6 @@ namespace BizTalkBackup.Tests
         string InstallBTSTask()
         {
             string dir = InstallDir();
-            Directory.CreateDirectory(dir);
             File.Copy(Path.Combine(bin, "BTSTask.exe"), Path.Combine(dir, "BTSTask.exe"));
             return dir;
         }
