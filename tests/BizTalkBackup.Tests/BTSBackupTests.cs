@@ -121,7 +121,7 @@ namespace BizTalkBackup.Tests
                                  @"BTSSRV01|BizTalkServerIsolatedHost|CORP\svc-btsiso||true|False|8" },
                          root.Element("HostInstances").Elements("HostInstance").Select(Attributes));
             Assert.Equal(new[] { "FILE|{5E49E3A6-B4FC-4077-B44C-22F34A242FDB}|FILE adapter ReceiveHandler:BizTalkServerApplication SendHandler:BizTalkServerApplication",
-                                 "SMTP|{9A7B0162-2CD5-4F61-B7EB-C40A3442A5F8}|SMTP adapter SendHandler:BizTalkServerIsolatedHost" },
+                                 "SMTP|{9A7B0162-2CD5-4F61-B7EB-C40A3442A5F8}| SendHandler:BizTalkServerIsolatedHost" },
                          root.Element("Adapters").Elements("Adapter").Select(a => Attributes(a) + string.Concat(a.Elements().Select(h => " " + h.Name + ":" + Attributes(h)))));
         }
 

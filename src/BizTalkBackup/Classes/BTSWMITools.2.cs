@@ -96,7 +96,7 @@ namespace ZalsaVel.BizTalk
                     {
                         Name = manObj["Name"].ToString(),
                         Type = manObj["MgmtCLSID"].ToString(),
-                        Comment = manObj["Comment"].ToString()
+                        Comment = manObj["Comment"]?.ToString()
                     });
             }
 

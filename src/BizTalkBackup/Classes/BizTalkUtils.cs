@@ -14,7 +14,7 @@ namespace ZalsaVel.BizTalk
 
             try
             {
-                instXMLkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(bizTalkAdminKey, true);
+                instXMLkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(bizTalkAdminKey);
                 mgmtSql = instXMLkey.GetValue("MgmtDBServer").ToString();
                 instXMLkey.Close();
             }
@@ -37,7 +37,7 @@ namespace ZalsaVel.BizTalk
 
             try
             {
-                instXMLkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(bizTalkAdminKey, true);
+                instXMLkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(bizTalkAdminKey);
                 mgmtDb = instXMLkey.GetValue("MgmtDBName").ToString();
                 instXMLkey.Close();
             }
