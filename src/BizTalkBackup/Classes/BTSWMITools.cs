@@ -9,13 +9,13 @@ namespace ZalsaVel.BizTalk
     {
         // Namespace for WMI
         private const string bts_WMINameSpace             = "root\\MicrosoftBizTalkServer";
-        private const string bts_HostSettingNameSpace     = "MSBTS_HostSetting";      // Hosts
-        private const string bts_ServerAppTypeNameSpace   = "MSBTS_ServerHost";
-        private const string bts_HostInstanceNameSpace    = "MSBTS_HostInstance";
-        private const string bts_AdapterSettingNameSpace  = "MSBTS_AdapterSetting";   // Adapters
-        private const string bts_ReceiveHandlerNameSpace  = "MSBTS_ReceiveHandler";
-        private const string bts_SendHandlerNameSpace     = "MSBTS_SendHandler2";
-        private const string bts_ServerNameSpace          = "MSBTS_Server";           // Group Servers
+        private const string bts_HostSettingClassName     = "MSBTS_HostSetting";      // Hosts
+        private const string bts_ServerAppTypeClassName   = "MSBTS_ServerHost";
+        private const string bts_HostInstanceClassName    = "MSBTS_HostInstance";
+        private const string bts_AdapterSettingClassName  = "MSBTS_AdapterSetting";   // Adapters
+        private const string bts_ReceiveHandlerClassName  = "MSBTS_ReceiveHandler";
+        private const string bts_SendHandlerClassName     = "MSBTS_SendHandler2";
+        private const string bts_ServerClassName          = "MSBTS_Server";           // Group Servers
 
 
         public static List<string> GetGroupServerNames()
@@ -23,7 +23,7 @@ namespace ZalsaVel.BizTalk
             List<string> groupServers = new List<string>();
 
             ManagementClass managementClass = new ManagementClass(bts_WMINameSpace,
-                                                                  bts_ServerNameSpace,
+                                                                  bts_ServerClassName,
                                                                   new ObjectGetOptions());
             // Iterate through results
             foreach (ManagementObject groupServer in managementClass.GetInstances())
@@ -39,7 +39,7 @@ namespace ZalsaVel.BizTalk
             List<BizTalkHost> hosts = new List<BizTalkHost>();
 
             ManagementClass managementClass = new ManagementClass(bts_WMINameSpace,
-                                                                  bts_HostSettingNameSpace,
+                                                                  bts_HostSettingClassName,
                                                                   new ObjectGetOptions());
 
             foreach (ManagementObject manObj in managementClass.GetInstances())
@@ -64,7 +64,7 @@ namespace ZalsaVel.BizTalk
             List<BizTalkHostInstance> hostInstances = new List<BizTalkHostInstance>();
 
             ManagementClass managementClass = new ManagementClass(bts_WMINameSpace,
-                                                                  bts_HostInstanceNameSpace,
+                                                                  bts_HostInstanceClassName,
                                                                   new ObjectGetOptions());
 
             foreach (ManagementObject manObj in managementClass.GetInstances())
@@ -87,7 +87,7 @@ namespace ZalsaVel.BizTalk
             List<BizTalkAdapter> adapters = new List<BizTalkAdapter>();
 
             ManagementClass managementClass = new ManagementClass(bts_WMINameSpace,
-                                                                  bts_AdapterSettingNameSpace,
+                                                                  bts_AdapterSettingClassName,
                                                                   new ObjectGetOptions());
 
             foreach (ManagementObject manObj in managementClass.GetInstances())
@@ -108,7 +108,7 @@ namespace ZalsaVel.BizTalk
             List<BizTalkAdapterHandler> adapterHandlers = new List<BizTalkAdapterHandler>();
 
             ManagementClass managementClass = new ManagementClass(bts_WMINameSpace,
-                                                                  bts_ReceiveHandlerNameSpace,
+                                                                  bts_ReceiveHandlerClassName,
                                                                   new ObjectGetOptions());
 
             foreach (ManagementObject manObj in managementClass.GetInstances())
@@ -128,7 +128,7 @@ namespace ZalsaVel.BizTalk
             List<BizTalkAdapterHandler> adapterHandlers = new List<BizTalkAdapterHandler>();
 
             ManagementClass managementClass = new ManagementClass(bts_WMINameSpace,
-                                                                  bts_SendHandlerNameSpace,
+                                                                  bts_SendHandlerClassName,
                                                                   new ObjectGetOptions());
 
             foreach (ManagementObject manObj in managementClass.GetInstances())
