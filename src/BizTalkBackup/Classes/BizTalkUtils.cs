@@ -10,19 +10,19 @@ namespace ZalsaVel.BizTalk
         {
             string mgmtSql = ".";
 
-            Microsoft.Win32.RegistryKey instXMLkey = null;
+            Microsoft.Win32.RegistryKey adminKey = null;
 
             try
             {
-                instXMLkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(bizTalkAdminKey);
-                mgmtSql = instXMLkey.GetValue("MgmtDBServer").ToString();
-                instXMLkey.Close();
+                adminKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(bizTalkAdminKey);
+                mgmtSql = adminKey.GetValue("MgmtDBServer").ToString();
+                adminKey.Close();
             }
             catch
             {
-                if (instXMLkey != null)
+                if (adminKey != null)
                 {
-                    instXMLkey.Close();
+                    adminKey.Close();
                 }
                 throw;
             }
@@ -33,19 +33,19 @@ namespace ZalsaVel.BizTalk
         {
             string mgmtDb = "BizTalkMgmtDb";
 
-            Microsoft.Win32.RegistryKey instXMLkey = null;
+            Microsoft.Win32.RegistryKey adminKey = null;
 
             try
             {
-                instXMLkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(bizTalkAdminKey);
-                mgmtDb = instXMLkey.GetValue("MgmtDBName").ToString();
-                instXMLkey.Close();
+                adminKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(bizTalkAdminKey);
+                mgmtDb = adminKey.GetValue("MgmtDBName").ToString();
+                adminKey.Close();
             }
             catch
             {
-                if (instXMLkey != null)
+                if (adminKey != null)
                 {
-                    instXMLkey.Close();
+                    adminKey.Close();
                 }
                 throw;
             }
