@@ -463,15 +463,13 @@ namespace ZalsaVel.BizTalk
 
         private static string GetBTSTaskPath()
         {
-            string retval;
             foreach (string directory in btsInstallDirectories)
             {
-                string installDir = Path.Combine(Path.Combine(Properties.Settings.Default.BTSInstallDriveLetter + ":\\", directory), "BTSTask.exe");
+                string btsTaskPath = Path.Combine(Path.Combine(Properties.Settings.Default.BTSInstallDriveLetter + ":\\", directory), "BTSTask.exe");
 
-                if (File.Exists(installDir))
+                if (File.Exists(btsTaskPath))
                 {
-                    retval = Path.Combine(Path.Combine(Properties.Settings.Default.BTSInstallDriveLetter + ":\\", directory), "BTSTask.exe");
-                    return retval;
+                    return btsTaskPath;
                 }
             }
 
